@@ -520,6 +520,7 @@ public class UIManager : MonoBehaviour {
         // we desappear the jump button 
         commonGameplayMenu.jumpBtn.gameObject.SetActive(false);
         GameController._instance.isGameOver = true;
+        Invoke("OpenGameoverMenuAfterGameOver", 1f);
         if(PlayerPrefs.GetString("IsVibrationOn") == "true")
             Handheld.Vibrate();
     }
