@@ -3,8 +3,8 @@
  * and calling Play, so a new sound on a source cuts off whatever that source was playing. Awake
  * publishes one instance in a static field for other scripts to call. Every frame Update rewrites
  * the volumes from isMusicOn and isSoundOn, so flipping a flag takes effect on the next frame
- * without further calls. The fire-ball source is left out of that loop: within this class it is
- * set only in Start and by the basket sound, depending on the score multiplier.
+ * without further calls. The fire-ball source is only muted by that loop: it is raised only by
+ * the basket sound, depending on the score multiplier.
  */
 using UnityEngine;
 
@@ -50,7 +50,7 @@ public class SoundManager : MonoBehaviour
 
     private void Start()
     {
-        // Starts muted, and Update never touches this source, so it stays silent until a basket is
+        // Starts muted, and Update never raises this source, so it stays silent until a basket is
         // scored at multiplier 5 or more.
         fireBallAudioSource.volume = 0;
     }
@@ -78,6 +78,7 @@ public class SoundManager : MonoBehaviour
             ballSoundsAudioSource.volume = 0;
             crowdAudioSource.volume = 0;
             basketAudioSource.volume = 0;
+            fireBallAudioSource.volume = 0;
         }
     }
 
@@ -116,7 +117,8 @@ public class SoundManager : MonoBehaviour
     {
         // For example, multiplier 4 plays ballInBasketClip and silences the fire loop, while
         // multiplier 5 plays fireBallInBasketClip and raises the loop only if sound is on. Update
-        // does not reset the fire source, so it keeps its last volume until the next basket.
+        // mutes the fire source only while sound is off; else it keeps its last volume until the
+        // next basket.
         if (ScoreManager._instance.multiplier < 5)
         {
             basketAudioSource.clip = ballInBasketClip;

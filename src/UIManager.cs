@@ -693,7 +693,7 @@ public class UIManager : MonoBehaviour {
 		{
 			timeTrialGameMenu.timeRemainingForTimeTrialGame -= (int)timeStep;
 			timeTrialGameMenu.timerText.text = timeTrialGameMenu.timeRemainingForTimeTrialGame.ToString ();
-			if (timeTrialGameMenu.timeRemainingForTimeTrialGame == 0) 
+			if (timeTrialGameMenu.timeRemainingForTimeTrialGame <= 0) 
 			{
 				PreparingForGameOver ();
 			}

@@ -261,6 +261,16 @@ public class JobTests
         Assert.Equal(1 - 180 * 0.001, slider.value, 3);
     }
 
+    [Fact]
+    public void ATimeTrialBuzzerBeaterAtZeroStillEndsTheGame()
+    {
+        Play(timeTrial: true);
+        RunOutTheTimer();
+        ui.CheckIfBasketWhenTimeAlreadyRanOut();
+        FrameLoop.Run(3);
+        AssertOpen("gameOverPanel");
+    }
+
     // 9
     [Fact]
     public void AScoreZoomsTheScoreAndSlidesTheTextsInAndOut()
