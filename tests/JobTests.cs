@@ -1,6 +1,6 @@
 /*
- * One test a job of the game (numbered as in JOBS.md), then the rules those jobs rest on, each
- * on a new scene that example/ builds, from cleared PlayerPrefs, clicking its buttons by name.
+ * One test a job of the game, then the rules those jobs rest on, each on a new scene that
+ * example/ builds, from cleared PlayerPrefs, clicking its buttons by name.
  */
 using System;
 using System.IO;
@@ -66,7 +66,6 @@ public class JobTests
         FrameLoop.Run(3);
     }
 
-    // 1
     [Fact]
     public void LaunchSavesTheDefaultsAndShowsTheMainMenuAlone()
     {
@@ -103,7 +102,6 @@ public class JobTests
         Assert.True(sounds.isSoundOn);
     }
 
-    // 2
     [Fact]
     public void EscapeQuitsOnlyFromTheMainMenu()
     {
@@ -115,7 +113,6 @@ public class JobTests
         Assert.True(FrameLoop.quitRequested);
     }
 
-    // 3
     [Fact]
     public void ModeToggleSwitchesSpriteSavedModeBestScoreAndPlay()
     {
@@ -133,7 +130,6 @@ public class JobTests
         Assert.Equal("TimeTrial", ui.currentGameplayType);
     }
 
-    // 4
     [Fact]
     public void ClassicShowsTheTutorialFirstLaterPlaysAtOnceAndDrainsTheSlider()
     {
@@ -170,7 +166,6 @@ public class JobTests
         Assert.Equal(0, slider.value);
     }
 
-    // 5
     [Fact]
     public void TimeTrialCountsDownFrom60AndEndsAt0()
     {
@@ -188,7 +183,6 @@ public class JobTests
         AssertOpen("gameOverPanel");
     }
 
-    // 6
     [Fact]
     public void TutorialPlayStartsTheChosenModeAndIsNotShownAgain()
     {
@@ -204,7 +198,6 @@ public class JobTests
         AssertOpen("gameplayPanel");
     }
 
-    // 7
     [Fact]
     public void GameOverSlowsDownThenOpensTheGameOverPanel()
     {
@@ -244,7 +237,6 @@ public class JobTests
         Assert.Same(ui.gameOverMenu.isNewBallAvailableSprite, SpriteOf(ui.gameOverMenu.unlockANewBallBtn));
     }
 
-    // 8
     [Fact]
     public void ABasketWhileGameOverIsPendingIsABuzzerBeater()
     {
@@ -271,7 +263,6 @@ public class JobTests
         AssertOpen("gameOverPanel");
     }
 
-    // 9
     [Fact]
     public void AScoreZoomsTheScoreAndSlidesTheTextsInAndOut()
     {
@@ -313,7 +304,6 @@ public class JobTests
         Assert.Equal(1, slider.value);
     }
 
-    // 10
     [Fact]
     public void SwitchSideFlipsTheBallsHeading()
     {
@@ -324,7 +314,6 @@ public class JobTests
         Assert.False(game.isBallGoingLeft);
     }
 
-    // 11
     [Fact]
     public void PauseFreezesTheTimerAndResumeRestoresIt()
     {
@@ -361,7 +350,6 @@ public class JobTests
         Assert.Equal(0.939, slider.value, 3);
     }
 
-    // 12
     [Fact]
     public void RestartFromGameOverStartsTheSameModeAfresh()
     {
@@ -376,7 +364,6 @@ public class JobTests
         Assert.Equal("59", timer);
     }
 
-    // 13
     [Fact]
     public void HomeFromPauseOrGameOverReturnsToTheMainMenu()
     {
@@ -399,7 +386,6 @@ public class JobTests
         AssertOpen("mainMenuPanel");
     }
 
-    // 14
     [Fact]
     public void StatsShowTheSavedTotals()
     {
@@ -415,7 +401,6 @@ public class JobTests
         AssertOpen("mainMenuPanel");
     }
 
-    // 15
     [Fact]
     public void SettingsToggleTheSavedFlagsSpritesAndVolumes()
     {
@@ -449,7 +434,6 @@ public class JobTests
         Assert.DoesNotContain("vibrate", output.ToString());
     }
 
-    // 16
     [Fact]
     public void BallShopOpensFromTheMainMenuAndOverGameOver()
     {
@@ -467,7 +451,6 @@ public class JobTests
         AssertOpen("gameOverPanel");
     }
 
-    // 17
     [Fact]
     public void CourtShopSelectsOnlyUnlockedCourts()
     {
@@ -484,7 +467,6 @@ public class JobTests
         AssertOpen("mainMenuPanel");
     }
 
-    // 18
     [Fact]
     public void ResetDataClearsThePrefsAndTheStoreButtonOpensItsAddress()
     {
@@ -494,7 +476,6 @@ public class JobTests
         Assert.Equal("", PlayerPrefs.GetString("IsPlayingForFirstTime"));
     }
 
-    // 19
     [Fact]
     public void EachSoundPlaysItsClipOnItsSource()
     {
@@ -531,7 +512,6 @@ public class JobTests
         Assert.Equal(0, sounds.fireBallAudioSource.volume);
     }
 
-    // 20
     [Fact]
     public void TaptostartButtonsShowAndHideOnlyTheirOwnPanel()
     {
@@ -550,7 +530,6 @@ public class JobTests
         }
     }
 
-    // 21
     [Fact]
     public void TheCarMovesEachPhysicsStepAndTurnsAtEitherEnd()
     {
